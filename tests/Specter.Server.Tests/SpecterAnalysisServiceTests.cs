@@ -1,3 +1,4 @@
+using Grpc.Core;
 using Specter.Server.Analysis;
 using Specter.Server.Grpc;
 using Specter.Server.Services;
@@ -7,7 +8,13 @@ namespace Specter.Server.Tests;
 
 public sealed class SpecterAnalysisServiceTests
 {
+    private const string Script = "gci | % { echo $_ }  \nif ($x) {";
+
     private readonly SpecterAnalysisService service = new(new ScriptAnalyzer());
+
+    private static IEnumerable<string> Describe(AnalyzeScriptResponse response) => response.Diagnostics.Select(d =>
+        $"{d.RuleName} {d.Extent.File} {d.Extent.StartLine}:{d.Extent.StartColumn}-{d.Extent.EndLine}:{d.Extent.EndColumn} " +
+        $"{d.Extent.StartOffset}-{d.Extent.EndOffset}{string.Concat(d.Corrections.Select(c => $" '{c.ReplacementText}'"))}");
 
     [Fact]
     public async Task GetRulesListsTheBuiltInRules()
@@ -17,5 +24,45 @@ public sealed class SpecterAnalysisServiceTests
         Assert.Equal(["AvoidUsingCmdletAliases:SPC1001:Warning", "AvoidTrailingWhitespace:SPC1002:Information"],
             rules.Select(r => $"{r.Name}:{r.Id}:{r.DefaultSeverity}"));
         Assert.Same(SpecterReflection.Descriptor, RuleDescriptor.Descriptor.File);
+    }
+
+    [Fact]
+    public async Task AnalyzeScriptReportsParseErrorsThenEachRuleInScriptOrder()
+    {
+        var response = await service.AnalyzeScript(new AnalyzeScriptRequest { ScriptContent = Script, FilePath = "a.ps1" }, null!);
+
+        Assert.Equal(
+        [
+            "ParseError a.ps1 2:9-2:10 30-31",
+            "AvoidUsingCmdletAliases a.ps1 1:1-1:4 0-3 'Get-ChildItem'",
+            "AvoidUsingCmdletAliases a.ps1 1:7-1:8 6-7 'ForEach-Object'",
+            "AvoidUsingCmdletAliases a.ps1 1:11-1:15 10-14 'Write-Output'",
+            "AvoidTrailingWhitespace a.ps1 1:20-1:22 19-21 ''",
+        ], Describe(response));
+        Assert.Equal("MissingEndCurlyBrace", response.Diagnostics[0].RuleId);
+    }
+
+    [Fact]
+    public async Task AnalyzeScriptKeepsParseErrorsAndTheRulesTheListsLetThrough()
+    {
+        var included = await service.AnalyzeScript(new AnalyzeScriptRequest { ScriptContent = Script, IncludeRules = { "AvoidTrailingWhitespace" } }, null!);
+        var excluded = await service.AnalyzeScript(new AnalyzeScriptRequest { ScriptContent = "ls\t\r\n", ExcludeRules = { "AvoidUsingCmdletAliases" } }, null!);
+
+        Assert.Equal(["ParseError", "AvoidTrailingWhitespace"], included.Diagnostics.Select(d => d.RuleName));
+        Assert.Equal(["AvoidTrailingWhitespace  1:3-1:4 2-3 ''"], Describe(excluded));
+    }
+
+    [Fact]
+    public async Task AnalyzeFileAnalysesTheFileAtItsPathOrAnswersNotFound()
+    {
+        var path = Path.GetTempFileName();
+        await File.WriteAllTextAsync(path, Script);
+
+        var response = await service.AnalyzeFile(new AnalyzeFileRequest { FilePath = path }, null!);
+        var missing = await Assert.ThrowsAsync<RpcException>(() => service.AnalyzeFile(new AnalyzeFileRequest { FilePath = path + ".none" }, null!));
+
+        Assert.Equal(5, response.Diagnostics.Count(d => d.Extent.File == path && d.Corrections.All(c => c.Extent.File == path)));
+        Assert.Equal(StatusCode.NotFound, missing.StatusCode);
+        File.Delete(path);
     }
 }
