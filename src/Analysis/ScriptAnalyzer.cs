@@ -53,6 +53,19 @@ public sealed class ScriptAnalyzer
         return diagnostics;
     }
 
+    /// <summary>
+    /// Applies the rules' corrections, leaving out those of each rule that <paramref name="settings"/> sets to "false".
+    /// </summary>
+    public string Format(string script, IDictionary<string, string> settings)
+    {
+        var off = settings.Where(s => s.Value.Equals("false", StringComparison.OrdinalIgnoreCase)).Select(s => s.Key).ToList();
+        foreach (var c in Analyze(script, "", [], off).SelectMany(d => d.Corrections).OrderByDescending(c => c.Extent.StartOffset))
+        {
+            script = script.Remove(c.Extent.StartOffset, c.Extent.EndOffset - c.Extent.StartOffset).Insert(c.Extent.StartOffset, c.ReplacementText);
+        }
+        return script;
+    }
+
     private static Extent ToExtent(IScriptExtent e) => new()
     {
         File = e.File ?? "", StartLine = e.StartLineNumber, StartColumn = e.StartColumnNumber,

@@ -33,6 +33,15 @@ public sealed class SpecterAnalysisService(ScriptAnalyzer analyzer) : SpecterAna
     }
 
     /// <summary>
+    /// Formats the script that the request holds with the rules' corrections.
+    /// </summary>
+    public override Task<FormatScriptResponse> FormatScript(FormatScriptRequest request, ServerCallContext context)
+    {
+        var formatted = analyzer.Format(request.ScriptContent, request.Settings);
+        return Task.FromResult(new FormatScriptResponse { FormattedContent = formatted, Changed = formatted != request.ScriptContent });
+    }
+
+    /// <summary>
     /// Lists the built-in rules.
     /// </summary>
     public override Task<GetRulesResponse> GetRules(GetRulesRequest request, ServerCallContext context) =>

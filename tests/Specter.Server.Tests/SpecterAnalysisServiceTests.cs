@@ -65,4 +65,16 @@ public sealed class SpecterAnalysisServiceTests
         Assert.Equal(StatusCode.NotFound, missing.StatusCode);
         File.Delete(path);
     }
+
+    [Fact]
+    public async Task FormatScriptAppliesTheCorrectionsOfTheRulesNotTurnedOff()
+    {
+        var all = await service.FormatScript(new FormatScriptRequest { ScriptContent = "gci | % { echo $_ }  \n" }, null!);
+        var some = await service.FormatScript(new FormatScriptRequest { ScriptContent = "cd /tmp\t\r\n", Settings = { ["AvoidTrailingWhitespace"] = "False" } }, null!);
+        var same = await service.FormatScript(new FormatScriptRequest { ScriptContent = all.FormattedContent }, null!);
+
+        Assert.Equal(("Get-ChildItem | ForEach-Object { Write-Output $_ }\n", true), (all.FormattedContent, all.Changed));
+        Assert.Equal("Set-Location /tmp\t\r\n", some.FormattedContent);
+        Assert.False(same.Changed);
+    }
 }
