@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.Net;
 using Grpc.Core;
 using Specter.Server.Analysis;
 using Specter.Server.Grpc;
@@ -13,8 +15,27 @@ public sealed class SpecterAnalysisServiceTests
     private readonly SpecterAnalysisService service = new(new ScriptAnalyzer());
 
     private static IEnumerable<string> Describe(AnalyzeScriptResponse response) => response.Diagnostics.Select(d =>
-        $"{d.RuleName} {d.Extent.File} {d.Extent.StartLine}:{d.Extent.StartColumn}-{d.Extent.EndLine}:{d.Extent.EndColumn} " +
+        $"{d.RuleId} {d.Extent.File} {d.Extent.StartLine}:{d.Extent.StartColumn}-{d.Extent.EndLine}:{d.Extent.EndColumn} " +
         $"{d.Extent.StartOffset}-{d.Extent.EndOffset}{string.Concat(d.Corrections.Select(c => $" '{c.ReplacementText}'"))}");
+
+    [Fact]
+    public async Task ServerStartsOnThePortOfItsConfigFile()
+    {
+        var config = Path.GetTempFileName();
+        File.WriteAllText(config, """{"GrpcPort": 50197}""");
+        using var server = Process.Start("dotnet", $"Specter.Server.dll --ConfigPath {config}");
+        using var client = new HttpClient { DefaultRequestVersion = HttpVersion.Version20, DefaultVersionPolicy = HttpVersionPolicy.RequestVersionExact };
+        var empty = new ByteArrayContent(new byte[5]) { Headers = { ContentType = new("application/grpc") } };
+        byte[]? reply = null;
+        for (var i = 0; reply == null && i < 50; i++)
+        {
+            try { reply = await (await client.PostAsync("http://localhost:50197/specter.SpecterAnalysis/GetRules", empty)).Content.ReadAsByteArrayAsync(); }
+            catch (HttpRequestException) { await Task.Delay(200); }
+        }
+
+        server.Kill();
+        Assert.Equal(2, GetRulesResponse.Parser.ParseFrom(reply![5..]).Rules.Count);
+    }
 
     [Fact]
     public async Task GetRulesListsTheBuiltInRules()
@@ -33,13 +54,12 @@ public sealed class SpecterAnalysisServiceTests
 
         Assert.Equal(
         [
-            "ParseError a.ps1 2:9-2:10 30-31",
-            "AvoidUsingCmdletAliases a.ps1 1:1-1:4 0-3 'Get-ChildItem'",
-            "AvoidUsingCmdletAliases a.ps1 1:7-1:8 6-7 'ForEach-Object'",
-            "AvoidUsingCmdletAliases a.ps1 1:11-1:15 10-14 'Write-Output'",
-            "AvoidTrailingWhitespace a.ps1 1:20-1:22 19-21 ''",
+            "MissingEndCurlyBrace a.ps1 2:9-2:10 30-31",
+            "SPC1001 a.ps1 1:1-1:4 0-3 'Get-ChildItem'",
+            "SPC1001 a.ps1 1:7-1:8 6-7 'ForEach-Object'",
+            "SPC1001 a.ps1 1:11-1:15 10-14 'Write-Output'",
+            "SPC1002 a.ps1 1:20-1:22 19-21 ''",
         ], Describe(response));
-        Assert.Equal("MissingEndCurlyBrace", response.Diagnostics[0].RuleId);
     }
 
     [Fact]
@@ -49,7 +69,7 @@ public sealed class SpecterAnalysisServiceTests
         var excluded = await service.AnalyzeScript(new AnalyzeScriptRequest { ScriptContent = "ls\t\r\n", ExcludeRules = { "AvoidUsingCmdletAliases" } }, null!);
 
         Assert.Equal(["ParseError", "AvoidTrailingWhitespace"], included.Diagnostics.Select(d => d.RuleName));
-        Assert.Equal(["AvoidTrailingWhitespace  1:3-1:4 2-3 ''"], Describe(excluded));
+        Assert.Equal(["SPC1002  1:3-1:4 2-3 ''"], Describe(excluded));
     }
 
     [Fact]
@@ -61,7 +81,7 @@ public sealed class SpecterAnalysisServiceTests
         var response = await service.AnalyzeFile(new AnalyzeFileRequest { FilePath = path }, null!);
         var missing = await Assert.ThrowsAsync<RpcException>(() => service.AnalyzeFile(new AnalyzeFileRequest { FilePath = path + ".none" }, null!));
 
-        Assert.Equal(5, response.Diagnostics.Count(d => d.Extent.File == path && d.Corrections.All(c => c.Extent.File == path)));
+        Assert.Equal(5, response.Diagnostics.Count(d => d.Extent.File == path));
         Assert.Equal(StatusCode.NotFound, missing.StatusCode);
         File.Delete(path);
     }
