@@ -74,7 +74,7 @@ public sealed class ScriptAnalyzer
 
     private static Extent TextExtent(string script, string file, int offset, int length)
     {
-        int line = script[..offset].Count(c => c == '\n') + 1, column = offset - script.LastIndexOf('\n', offset);
+        int line = script.AsSpan(0, offset).Count('\n') + 1, column = offset - script.LastIndexOf('\n', offset);
         return new() { File = file, StartLine = line, StartColumn = column, EndLine = line, EndColumn = column + length, StartOffset = offset, EndOffset = offset + length };
     }
 }
