@@ -1,9 +1,5 @@
 #pragma warning disable 1591, 0612, 3021, 8981
 
-using Google.Protobuf;
-using Google.Protobuf.Collections;
-using Google.Protobuf.Reflection;
-
 namespace Specter.Server.Grpc;
 
 /// <summary>Holder for reflection information generated from Protos/specter.proto</summary>
